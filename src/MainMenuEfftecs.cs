@@ -21,7 +21,7 @@ public class MainMenuEfftecs : MonoBehaviour
     }
     void ScaleRateUs()
     { 
-     
+        GameObject.Find("RateUs").AddComponent<ScaleBtnEffect>();
     }
     void Update()
     {
