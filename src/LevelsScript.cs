@@ -13,21 +13,21 @@ public class LevelsScript : MonoBehaviour {
 	public GameObject snapRect;
 
 	void Awake(){
-		if (PlayerPrefs.GetInt ("levelCondiotions") == 0) {
-			PlayerPrefs.SetInt ("levelCondiotions", 1);
+		if (PlayerPrefs.GetInt ("levelConditions") == 0) {
+			PlayerPrefs.SetInt ("levelConditions", 1);
 		}
 
 		// The snap view opens on the page before the stored value, since pages count from 0 and
 		// levels from 1.
-		GameObject.Find ("Scroll Snap").GetComponent<ScrollSnapRect> ().startingPage = PlayerPrefs.GetInt ("levelCondiotions") - 1;
+		GameObject.Find ("Scroll Snap").GetComponent<ScrollSnapRect> ().startingPage = PlayerPrefs.GetInt ("levelConditions") - 1;
 	}
 
 	void Start () {
 		AudioListener.pause = false;
 		btnPress = false;
 		Level = 1;
-		if (PlayerPrefs.GetInt ("levelCondiotions") == 0) {
-			PlayerPrefs.SetInt ("levelCondiotions", 1);
+		if (PlayerPrefs.GetInt ("levelConditions") == 0) {
+			PlayerPrefs.SetInt ("levelConditions", 1);
 		}
 		
 		// Level 0 means no progress saved yet, so level 1 is always unlocked.
