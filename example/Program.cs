@@ -23,7 +23,7 @@ public static class Example
         }
     }
 
-    /// <summary>Runs one command; a tap, a key, an entry or a hit happens in a frame of its own.</summary>
+    /// <summary>Runs one command; a tap, a swipe, a key, an entry or a hit happens in a frame of its own.</summary>
     public static void Do(string line)
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
