@@ -1,8 +1,8 @@
 // Stand-in for Unity's player loop and scene manager. A frame calls Awake on the behaviours that are
-// new on active objects, then their Start, then the start's input, then Update on every enabled behaviour of an active
-// object, then resumes the coroutines and invokes that are due in scaled time. A load asked for
-// during the frame happens at its end: the scene's objects go, with their coroutines, invokes and
-// tweens, and Scenes builds the next one.
+// new on active objects, then their Start, then takes the start's input, then calls Update on every
+// enabled behaviour of an active object, then resumes the coroutines and invokes that are due in
+// scaled time. A load asked for during the frame happens at its end: the scene's objects go, with
+// their coroutines, invokes and tweens, and Scenes builds the next one.
 using System;
 using System.Collections;
 using System.Collections.Generic;
