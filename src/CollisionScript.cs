@@ -10,11 +10,11 @@ public class CollisionScript : MonoBehaviour
     }
     void OnCollisionEnter(Collision other)
     {
-        if (other.gameObject.tag == "gameover")
+        if (other.gameObject.tag == "gameover" && GameManager.Instance.gameover == false)
         {
             GameManager.Instance.gameover = true;
-            // gameover is always set, but the panel and ad appear only if neither a win nor the
-            // timer already ended the round.
+            // A game already over ignores further contacts. gameover is always set, but the panel
+            // and ad appear only if neither a win nor the timer already ended the round.
             if ((GameManager.Instance.win == false)&& GameManager.Instance.timeover == false)
             {
                 GameObject.Find("TimerBg").GetComponent<GamePlayScript>().ColorChangeToZero();

@@ -122,31 +122,32 @@ public class DeliveryPointScript : MonoBehaviour {
 				}else {
 					Invoke("LevelDialogIn",0.5f);
 				}
-			}
-			// Progress only advances when the level just played is the highest unlocked one, so
-			// replaying an older level leaves it unchanged; Level stays at 8 after level 8.
-			if(PlayerPrefs.GetInt ("levelConditions")==PlayerPrefs.GetInt ("Level")){
-				if(PlayerPrefs.GetInt ("Level")==1){
-				print ("L1");
-					PlayerPrefs.SetInt("Level",2);
-				}else if(PlayerPrefs.GetInt ("Level")==2){
-					print ("L2");
-					PlayerPrefs.SetInt("Level",3);
-				}else if(PlayerPrefs.GetInt ("Level")==3){
-					print ("L3");
-					PlayerPrefs.SetInt("Level",4);
-				}else if(PlayerPrefs.GetInt ("Level")==4){
-					print ("L4");
-					PlayerPrefs.SetInt("Level",5);
-				}else if(PlayerPrefs.GetInt ("Level")==5){
-					print ("L5");
-					PlayerPrefs.SetInt("Level",6);
-				}else if(PlayerPrefs.GetInt ("Level")==6){
-					print ("L6");
-					PlayerPrefs.SetInt("Level",7);
-				}else if(PlayerPrefs.GetInt ("Level")==7){
-					print ("L7");
-					PlayerPrefs.SetInt("Level",8);
+				// Progress only advances on a win, and only when the level just played is the highest
+				// unlocked one, so replaying an older level leaves it unchanged; Level stays at 8 after
+				// level 8.
+				if(PlayerPrefs.GetInt ("levelConditions")==PlayerPrefs.GetInt ("Level")){
+					if(PlayerPrefs.GetInt ("Level")==1){
+					print ("L1");
+						PlayerPrefs.SetInt("Level",2);
+					}else if(PlayerPrefs.GetInt ("Level")==2){
+						print ("L2");
+						PlayerPrefs.SetInt("Level",3);
+					}else if(PlayerPrefs.GetInt ("Level")==3){
+						print ("L3");
+						PlayerPrefs.SetInt("Level",4);
+					}else if(PlayerPrefs.GetInt ("Level")==4){
+						print ("L4");
+						PlayerPrefs.SetInt("Level",5);
+					}else if(PlayerPrefs.GetInt ("Level")==5){
+						print ("L5");
+						PlayerPrefs.SetInt("Level",6);
+					}else if(PlayerPrefs.GetInt ("Level")==6){
+						print ("L6");
+						PlayerPrefs.SetInt("Level",7);
+					}else if(PlayerPrefs.GetInt ("Level")==7){
+						print ("L7");
+						PlayerPrefs.SetInt("Level",8);
+					}
 				}
 			}
 		}

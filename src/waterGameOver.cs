@@ -8,8 +8,8 @@ public class waterGameOver : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider other) {
-		// A won run ignores the water.
-		if (!GameManager.Instance.win) {
+		// A won or already lost run ignores the water.
+		if (!GameManager.Instance.win && !GameManager.Instance.gameover) {
 			GameManager.Instance.gameover = true;
 			GameObject.Find ("RCCMainCamera").GetComponent<RCCCarCamera> ().enabled = false;
 			GameObject.Find("TimerBg").GetComponent<GamePlayScript>().ColorChangeToZero();

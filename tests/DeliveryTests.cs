@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -97,8 +98,11 @@ public class DeliveryTests : SceneTest
         AssertAt("GameOver", 0, 0);
         Assert.Contains("TsAdsManager.ShowUnityAd", Printed);
         Assert.Equal(1, Time.timeScale);
-        Do("wait 1.5");
+        Do("hit Obstacle", "enter DeliveryPoint", "wait 1.5");
         Assert.Equal(0, Time.timeScale);
+        Assert.Single(Regex.Matches(Printed, "ShowUnityAd"));
+        Assert.False(GameManager.Instance.win);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level"));
     }
 
     [Fact]
@@ -119,7 +123,7 @@ public class DeliveryTests : SceneTest
         Do("enter Water");
         Assert.True(GameManager.Instance.gameover);
         Assert.False(Get("RCCMainCamera").GetComponent<RCCCarCamera>().enabled);
-        Do("wait 2.5");
+        Do("wait 1", "enter Water", "wait 1.5");
         AssertAt("GameOver", 0, 0);
         Assert.Contains("TsAdsManager.ShowUnityAd", Printed);
         Do("wait 0.5");
