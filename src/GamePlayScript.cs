@@ -159,8 +159,7 @@ public class GamePlayScript : MonoBehaviour {
 	/// straight into play.
 	/// </summary>
 	void btnNextLevel(){
-		int c = PlayerPrefs.GetInt ("levelConditions") + 1;
-		PlayerPrefs.SetInt("levelConditions",c);
+		PlayerPrefs.SetInt("levelConditions",PlayerPrefs.GetInt ("levelConditions") + 1);
 		Debug.Log (PlayerPrefs.GetInt("levelConditions"));
 		Application.LoadLevel ("1_Levels");
 	}

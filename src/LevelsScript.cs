@@ -54,9 +54,9 @@ public class LevelsScript : MonoBehaviour {
 	/// </summary>
 	public void btnLevel(){
 		if (btnPress==false) {
-			int a=snapRect.GetComponent<ScrollSnapRect>()._currentPage+1;
-			if(a<=PlayerPrefs.GetInt("Level")){
-				PlayerPrefs.SetInt("levelConditions",a);
+			int level=snapRect.GetComponent<ScrollSnapRect>()._currentPage+1;
+			if(level<=PlayerPrefs.GetInt("Level")){
+				PlayerPrefs.SetInt("levelConditions",level);
 				loadingMenu.SetActive(true);
 				GameObject.Find("Canvas").SetActive(false);
 				StartCoroutine(callLevel());
