@@ -290,8 +290,8 @@ public class GamePlayScript : MonoBehaviour {
 	}
 
 	void moveDeliveryPoint(string name,Vector3 pos,Vector3 rot){
-		GameObject.Find(name).transform.localPosition=new Vector3(pos.x,pos.y,pos.z);
-		GameObject.Find(name).transform.eulerAngles=new Vector3(rot.x,rot.y,rot.z);
+		GameObject.Find(name).transform.localPosition=pos;
+		GameObject.Find(name).transform.eulerAngles=rot;
 	}
 
 	void showUnityAd(){
