@@ -21,12 +21,12 @@ public class DeliveryPointScript : MonoBehaviour {
 	/// the changed icon set.
 	/// </summary>
 	void hidePakIcon(){
-		gameplayscript.GetComponent<GamePlayScript>().mapIcons[0].SetActive (false);
-		gameplayscript.GetComponent<GamePlayScript>().mapIcons[1].SetActive (true);
-		gameplayscript.GetComponent<GamePlayScript> ().map.SetActive (false);
-		gameplayscript.GetComponent<GamePlayScript> ().map.SetActive (true);
-		gameplayscript.GetComponent<GamePlayScript>().mapIcons[0].GetComponent<KGFMapIcon>().SetVisibility(false);
-		gameplayscript.GetComponent<GamePlayScript>().mapIcons[1].GetComponent<KGFMapIcon>().SetVisibility(true);
+		gameplayscript.mapIcons[0].SetActive (false);
+		gameplayscript.mapIcons[1].SetActive (true);
+		gameplayscript.map.SetActive (false);
+		gameplayscript.map.SetActive (true);
+		gameplayscript.mapIcons[0].GetComponent<KGFMapIcon>().SetVisibility(false);
+		gameplayscript.mapIcons[1].GetComponent<KGFMapIcon>().SetVisibility(true);
 	}
 
 	/// <summary>
@@ -43,10 +43,10 @@ public class DeliveryPointScript : MonoBehaviour {
 				// clears it again after 5 seconds.
 				this.gameObject.GetComponent<Rigidbody>().isKinematic=true;
 				hidePakIcon();
-				gameplayscript.GetComponent<GamePlayScript>().ColorChangeToZero ();
-				fadeProcess.GetComponent<fade_script> ().tranparancy = 0;
-				fadeProcess.GetComponent<fade_script> ().tranparancy1 = 1;
-				StartCoroutine (fadeProcess.GetComponent<fade_script> ().fadeOut ());
+				gameplayscript.ColorChangeToZero ();
+				fadeProcess.tranparancy = 0;
+				fadeProcess.tranparancy1 = 1;
+				StartCoroutine (fadeProcess.fadeOut ());
 				// The 1.4 second wait lets the fade finish before the scene object appears.
 				yield return new WaitForSeconds (1.4f);
 				AgentAnim.SetActive (true);
@@ -59,10 +59,10 @@ public class DeliveryPointScript : MonoBehaviour {
 			if(other.transform.name=="ParkingPoint"){
 				GameManager.Instance.arrowFollow=false;
 				this.gameObject.GetComponent<Rigidbody>().isKinematic=true;
-				gameplayscript.GetComponent<GamePlayScript>().ColorChangeToZero ();
-				fadeProcess.GetComponent<fade_script> ().tranparancy = 0;
-				fadeProcess.GetComponent<fade_script> ().tranparancy1 = 1;
-				StartCoroutine (fadeProcess.GetComponent<fade_script> ().fadeOut ());
+				gameplayscript.ColorChangeToZero ();
+				fadeProcess.tranparancy = 0;
+				fadeProcess.tranparancy1 = 1;
+				StartCoroutine (fadeProcess.fadeOut ());
 				yield return new WaitForSeconds (1.4f);
 				ChallanAnim.SetActive (true);
 				yield return new WaitForSeconds (0.4f);
@@ -78,10 +78,10 @@ public class DeliveryPointScript : MonoBehaviour {
 			if(GameManager.Instance.gameover==false){
 				GameManager.Instance.win=true;
 				this.gameObject.GetComponent<Rigidbody>().isKinematic=true;
-				gameplayscript.GetComponent<GamePlayScript>().ColorChangeToZero ();
-				fadeProcess.GetComponent<fade_script> ().tranparancy = 0;
-				fadeProcess.GetComponent<fade_script> ().tranparancy1 = 1;
-				StartCoroutine (fadeProcess.GetComponent<fade_script> ().fadeOut ());
+				gameplayscript.ColorChangeToZero ();
+				fadeProcess.tranparancy = 0;
+				fadeProcess.tranparancy1 = 1;
+				StartCoroutine (fadeProcess.fadeOut ());
 				yield return new WaitForSeconds (1f);
 				if (PlayerPrefs.GetInt ("levelConditions") == 1 || PlayerPrefs.GetInt ("levelConditions") == 3) {
 					// The point is moved far off so the trigger cannot fire again during the
@@ -162,7 +162,7 @@ public class DeliveryPointScript : MonoBehaviour {
 		AgentAnim.SetActive (false);
 		ChallanAnim.SetActive (false);
 		this.gameObject.GetComponent<Rigidbody>().isKinematic=false;
-		gameplayscript.GetComponent<GamePlayScript>().ColorChangeToOne ();
+		gameplayscript.ColorChangeToOne ();
 		// Level 3 has one parking stop; after it the delivery point is placed and the parking
 		// point sent off the map.
 		if (PlayerPrefs.GetInt ("levelConditions") == 3) {
@@ -203,7 +203,7 @@ public class DeliveryPointScript : MonoBehaviour {
 		}
 		
 		if(GameManager.Instance.gameover==false && GameManager.Instance.timeover==false){
-			gameplayscript.GetComponent<GamePlayScript>().ColorChangeToZero ();
+			gameplayscript.ColorChangeToZero ();
 			// Level 8 is the last, so it shows the Win panel instead of LevelComplete.
 			if(PlayerPrefs.GetInt ("levelConditions") == 8){
 				iTween.MoveTo (GameObject.Find ("Win"), iTween.Hash ("x", 0f, "y", 0f, "time", 2f, "islocal", true,
